@@ -24,6 +24,15 @@ namespace Jaldefen.Mve.Numerics
 
 		//-------------------------------------
 		/// <summary>
+		/// Constructor, adds the out port.
+		/// </summary>
+		public ScalarSource()
+		{
+			AddOutPort("output", typeof(Scalar));
+		}
+
+		//-------------------------------------
+		/// <summary>
 		/// Sets the number or random value to the output port. 
 		/// </summary>
 		public override void Execute()

@@ -10,6 +10,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Jaldefen.Mve.Core;
 
 
 namespace Jaldefen.Mve.Numerics

@@ -1,3 +1,4 @@
+using System;
 using Jaldefen.Mve.Core;
 using Jaldefen.Mve.Visualization;
 
@@ -12,8 +13,35 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 	{
 		public TriMeshWatch()
 		{
-			// Only the input port is set up here; this class declares no Execute.
 			AddInPort("Input", typeof(TriangleMesh));
+		}
+
+		public override void Execute()
+		{
+			TriangleMesh mesh = (TriangleMesh)GetInput("Input");
+
+			// Print debug string.
+			Console.WriteLine(mesh.ToString());
+
+			// Print points and triangles, one a line.
+			Console.WriteLine("Points\n----------------");
+			for (int i = 0; i < mesh.Points.Count; i++)
+				Console.WriteLine(i + "\t" + mesh.Points[i]);
+
+			Console.WriteLine("\nTriangles\n----------------");
+			for (int i = 0; i < mesh.GetNTriangles(); i++)
+				Console.WriteLine(i + "\t" + mesh.GetCells(typeof(Triangle).Name)[i]);
+
+			// Print point attributes, one a line, the values of a point tab-separated.
+			Console.WriteLine("\nPoint attributes\n----------------");
+			string[] ids = mesh.GetPointAttrsIds();
+			Console.WriteLine("\t" + String.Join("\t", ids));
+			for (int i = 0; i < mesh.Points.Count; i++) {
+				Console.Write(i + "\t");
+				foreach (string pointAttrId in ids)
+					Console.Write(mesh.GetPointAttrs(pointAttrId)[i] + "\t");
+				Console.WriteLine("");
+			}
 		}
 	}
 }
