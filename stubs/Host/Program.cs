@@ -5,7 +5,8 @@
  * by type name, optionally shows one module's setup panel, then executes the modules in file order,
  * handing each the outputs and data objects connected to its in ports and printing each out port's
  * value. A module that throws is reported with its message and the run goes on; the exit code is
- * then 1. Windows that modules open keep the program running until they are closed.
+ * then 1. A module without out ports
+ * that opens a window is waited for until the window is closed, before the next module runs.
  *
  * Usage: MveHost.exe NETWORK.xml [MODULE-ID]
  */
@@ -15,6 +16,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Jaldefen.Mve.Core;
@@ -77,6 +79,8 @@ namespace Jaldefen.Mve.Host
 					module.Execute();
 					foreach (string port in module.OutPorts)
 						Console.WriteLine(module.Name + "." + port + " = " + module.GetOutput(port));
+					if (module.OutPorts.Count() == 0)
+						WaitForWindows();
 				}
 				catch (Exception ex)
 				{
@@ -85,6 +89,19 @@ namespace Jaldefen.Mve.Host
 				}
 			}
 			return failed;
+		}
+
+		/// <summary>
+		/// A module without out ports may open a window on its own thread: it is given a moment to
+		/// appear and then waited for until closed, so that windows come one after another (Mono's
+		/// drawing is not safe for several window threads at once).
+		/// </summary>
+		static void WaitForWindows()
+		{
+			for (int i = 0; i < 20 && Application.OpenForms.Count == 0; i++)
+				Thread.Sleep(100);
+			while (Application.OpenForms.Count > 0)
+				Thread.Sleep(100);
 		}
 
 		static object Create(Assembly[] libraries, XmlElement e)
