@@ -5,8 +5,8 @@
  * by type name, optionally shows one module's setup panel, then executes the modules in file order,
  * handing each the outputs and data objects connected to its in ports and printing each out port's
  * value. A module that throws is reported with its message and the run goes on; the exit code is
- * then 1. A module without out ports
- * that opens a window is waited for until the window is closed, before the next module runs.
+ * then 1. A module without out ports that opens a window is waited for until the window is
+ * closed, before the next module runs.
  *
  * Usage: MveHost.exe NETWORK.xml [MODULE-ID]
  */
@@ -79,7 +79,7 @@ namespace Jaldefen.Mve.Host
 					module.Execute();
 					foreach (string port in module.OutPorts)
 						Console.WriteLine(module.Name + "." + port + " = " + module.GetOutput(port));
-					if (module.OutPorts.Count() == 0)
+					if (!module.OutPorts.Any())
 						WaitForWindows();
 				}
 				catch (Exception ex)

@@ -160,8 +160,9 @@ namespace Jaldefen.Tests
 		[Fact]
 		public void ParserMessagesNameTheModuleAndTheValue()
 		{
-			Assert.StartsWith("m:\nParsing error", Assert.Throws<MveException>(() => Parser.BoolValue("", "m")).Message);
-			Assert.Contains("Empty string is not a logical value", Assert.Throws<MveException>(() => Parser.BoolValue("", "m")).Message);
+			string empty = Assert.Throws<MveException>(() => Parser.BoolValue("", "m")).Message;
+			Assert.StartsWith("m:\nParsing error", empty);
+			Assert.Contains("Empty string is not a logical value", empty);
 			Assert.Contains("\"yes\" does not represent a logical value", Assert.Throws<MveException>(() => Parser.BoolValue("yes", "m")).Message);
 			Assert.Contains("Empty string is not a floating point number", Assert.Throws<MveException>(() => Parser.DoubleValue("", "m")).Message);
 			Assert.Contains("\"x1\" does not represent a floating point number", Assert.Throws<MveException>(() => Parser.DoubleValue("x1", "m")).Message);
