@@ -4,6 +4,7 @@
  */
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Jaldefen.Mve.Core;
 
@@ -76,6 +77,11 @@ namespace Jaldefen.Mve.Numerics
 		//-------------------------------------
 		public override bool OnOkClick()
 		{
+            // Text that is not a number is rejected before anything in the module changes.
+            double number;
+            if (!Double.TryParse(textBox1.Text, NumberStyles.Float | NumberStyles.AllowThousands, Globals.nfi, out number))
+                return false;
+
             if (checkBox.Checked)
                 scalarSource.random = new Random();
             else
@@ -83,7 +89,7 @@ namespace Jaldefen.Mve.Numerics
 
             // The text is parsed even in random mode, using the same number format as the module's
             // XML config.
-            scalarSource.number = Double.Parse(textBox1.Text, Globals.nfi);
+            scalarSource.number = number;
 
             return true;
 		}

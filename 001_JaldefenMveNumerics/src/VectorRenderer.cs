@@ -49,10 +49,10 @@ namespace Jaldefen.Mve.Numerics
 		/// </summary>
 		public void RunRenderer()
 		{
-			panel = new VectorRendererPanel(data);
 			// ShowDialog blocks only the graph thread, so the module's caller is not held up while
-			// the window is open.
-			panel.ShowDialog();
+			// the window is open; the closed window is disposed.
+			using (panel = new VectorRendererPanel(data))
+				panel.ShowDialog();
 		}
 	}
 }

@@ -138,9 +138,10 @@ namespace Jaldefen.Mve.Numerics
 			this.segmentX = width / (data.Length-1);
 			this.segmentY = height / this.y_segment_count;
 
-			// Draws at once with a fresh Graphics for the window; base.Refresh then repaints it
-			// through OnPaint.
-			RenderVector(this.CreateGraphics());
+			// Draws at once with a fresh Graphics for the window, disposed after; base.Refresh then
+			// repaints it through OnPaint.
+			using (Graphics g = this.CreateGraphics())
+				RenderVector(g);
 			
 			base.Refresh();
 		}
@@ -181,8 +182,8 @@ namespace Jaldefen.Mve.Numerics
 			if(data.Length > 1)
 			{
 				//--- definice potrebnych per
-				Pen AxisPen	= new Pen(new System.Drawing.SolidBrush(System.Drawing.Color.Black),2);
-				Pen GraphPen= new Pen(new System.Drawing.SolidBrush(this.graphLineColor), this.graphLineWidth);
+				Pen AxisPen	= new Pen(System.Drawing.Color.Black,2);
+				Pen GraphPen= new Pen(this.graphLineColor, this.graphLineWidth);
 
 				//--- definice fontu
 				Font axisFont = new Font(FontFamily.GenericSansSerif,8,FontStyle.Bold);
@@ -196,6 +197,10 @@ namespace Jaldefen.Mve.Numerics
 
 				//--- vykresleni grafu
 				DrawMyGraph(g,GraphPen);
+
+				AxisPen.Dispose();
+				GraphPen.Dispose();
+				axisFont.Dispose();
 			}
 			else
 			{
@@ -205,7 +210,8 @@ namespace Jaldefen.Mve.Numerics
 				// centre.
 				g.DrawString("           -== ERROR: ==-\n    Input data must be a Vector.\n" +
 							 "This is not Vector, but Scalar value.\n  Cannot paint the graph of Vector.",
-						msgFont,new SolidBrush(Color.Red),this.max_x/2-160,this.max_y/2-50);
+						msgFont,Brushes.Red,this.max_x/2-160,this.max_y/2-50);
+				msgFont.Dispose();
 			}
 		}
 
@@ -254,7 +260,7 @@ namespace Jaldefen.Mve.Numerics
 				{
 					g.DrawLine(axisPen,SPACING_LEFT + xAxeIndex*segmentX, max_y - SPACING_BOTTOM - AXIS_MARK_SIZE,SPACING_LEFT + xAxeIndex*segmentX, max_y - SPACING_BOTTOM + AXIS_MARK_SIZE);
 					// The label is shifted 6 pixels left so it sits roughly under its tick.
-					g.DrawString(xAxeIndex.ToString(),axisFont,new SolidBrush(Color.Black),SPACING_LEFT + xAxeIndex*segmentX-6,max_y - SPACING_BOTTOM + (AXIS_MARK_SIZE*2));
+					g.DrawString(xAxeIndex.ToString(),axisFont,Brushes.Black,SPACING_LEFT + xAxeIndex*segmentX-6,max_y - SPACING_BOTTOM + (AXIS_MARK_SIZE*2));
 				}
 
 				// Grid lines do not depend on the legend setting and run from the top of the plot
@@ -285,7 +291,7 @@ namespace Jaldefen.Mve.Numerics
 					double legend = minValue + yAxeIndex*dataDifference;
 					// Labels start at one fifth of the left margin, 10 pixels in, and are raised 7
 					// pixels to centre them on the tick.
-					g.DrawString(legend.ToString("f1"),axisFont,new SolidBrush(Color.Black),SPACING_LEFT/5, SPACING_TOP + height - yAxeIndex * segmentY -7);
+					g.DrawString(legend.ToString("f1"),axisFont,Brushes.Black,SPACING_LEFT/5, SPACING_TOP + height - yAxeIndex * segmentY -7);
 				}
 
 				if(showYGrid)
@@ -296,11 +302,12 @@ namespace Jaldefen.Mve.Numerics
 		//-----------------------------------------------------------------	
 		private void DrawPoint(Graphics g, Point point)
 		{
-			Pen markPen = new Pen(new SolidBrush(marksLineColor),graphMarkLineWidth);
+			Pen markPen = new Pen(marksLineColor,graphMarkLineWidth);
 			// Draws a cross whose arms reach graph_mark_size on each side, 12 pixels across at the
 			// default of 6.
 			g.DrawLine(markPen,point.X-graph_mark_size,point.Y,point.X+graph_mark_size,point.Y);
 			g.DrawLine(markPen,point.X,point.Y-graph_mark_size,point.X,point.Y+graph_mark_size);
+			markPen.Dispose();
 		}
 
 		//-----------------------------------------------------------------	
@@ -383,8 +390,9 @@ namespace Jaldefen.Mve.Numerics
 		{
 			VectorRendererSettings sets = new VectorRendererSettings(this);
 			// Passes this window to the settings dialog and shows the dialog modally with this
-			// window as owner.
+			// window as owner; the closed dialog is disposed.
 			sets.ShowDialog(this);
+			sets.Dispose();
 		}
 	}
 }

@@ -173,6 +173,7 @@ namespace Jaldefen.Mve.Numerics
 			dialog.Color = button.BackColor;
 			if (dialog.ShowDialog(this) == DialogResult.OK)
 				button.BackColor = dialog.Color;
+			dialog.Dispose();
 		}
 
 		//-----------------------------------------------------------------

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Jaldefen.Mve.Core;
 
 namespace Jaldefen.Bradenor.DisplaceMap
@@ -63,10 +64,9 @@ namespace Jaldefen.Bradenor.DisplaceMap
 			// parsing (wrong attribute or missing attribute can case unexpected run strings)
 			try
 			{
-				// Double.Parse uses the current thread culture, so the decimal separator must
-				// match it. An out-of-range value such as "1e400" throws an OverflowException that
-				// is not wrapped.
-				val = Double.Parse(s);
+				// The invariant culture reads a dot decimal whatever the machine's culture. An
+				// out-of-range value such as "1e400" throws an OverflowException that is not wrapped.
+				val = Double.Parse(s, CultureInfo.InvariantCulture);
 			}
 			catch (FormatException)
 			{

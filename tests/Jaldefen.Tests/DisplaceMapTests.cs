@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Jaldefen.Bradenor.DisplaceMap;
 using Jaldefen.Bradenor.DisplaceMap.Testing;
@@ -71,6 +73,10 @@ namespace Jaldefen.Tests
 			Assert.True(Parser.BoolValue("True", "m"));
 			Assert.False(Parser.BoolValue("false", "m"));
 			Assert.Equal(-2.5, Parser.DoubleValue("-2.5", "m"));
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try { Assert.Equal(-2.5, Parser.DoubleValue("-2.5", "m")); }
+			finally { Thread.CurrentThread.CurrentCulture = culture; }
 		}
 
 		[Fact]
@@ -94,6 +100,9 @@ namespace Jaldefen.Tests
 			Assert.Equal(4, grid.Width);
 			Assert.Empty(grid.GetCellAttrIds());
 			Assert.IsType<ColorRGBA>(grid.GetPointAttrs("ColorRGBA")[4, 2]);
+
+			source.ReadConfig(Config("<size width='25' height='2'/>"));
+			Assert.Equal(25, Field<NumericUpDown>(source.InvokeSetup(), "numUpDnWidth").Value);
 		}
 
 		[Fact]
@@ -130,6 +139,8 @@ namespace Jaldefen.Tests
 			Assert.Equal(new[] { "ColorRGBA" }, output.GetPointAttrsIds());
 			Assert.Equal(new Point2D(0, 1), output.Points[2]);
 			Assert.Equal(2, output.GetNTriangles());
+			output = (TriangleMesh)Run(adder.DeepCopy(), "Output", "Input", Mesh(null));
+			Assert.Equal(new Point2D(0, 1), output.Points[2]);
 		}
 
 		[Fact]

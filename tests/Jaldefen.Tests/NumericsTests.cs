@@ -31,6 +31,10 @@ namespace Jaldefen.Tests
 			Assert.Equal(2.5, ((Scalar)Run(source, "output")).Value);
 
 			NumberSourceSetup setup = (NumberSourceSetup)source.InvokeSetup();
+			Field<TextBox>(setup, "textBox1").Text = "abc";
+			Assert.False(setup.OnOkClick());
+			Assert.Equal(2.5, source.number);
+			Field<TextBox>(setup, "textBox1").Text = "2.5";
 			Field<CheckBox>(setup, "checkBox").Checked = true;
 			Assert.True(setup.OnOkClick());
 			Assert.Equal("random", WriteConfig(source).InnerText);

@@ -160,6 +160,18 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 			cellColor.InnerText = cellColorName;
 			config.AppendChild(cellColor);
 			
+			// Add cell scalar.
+			XmlElement cellScalar = config.OwnerDocument.CreateElement("cellScalarAttribute");
+			cellScalar.SetAttribute("assign", assignCellScalar.ToString());
+			cellScalar.InnerText = cellScalarName;
+			config.AppendChild(cellScalar);
+			
+			// Add point color.
+			XmlElement pointColor = config.OwnerDocument.CreateElement("pointColorAttribute");
+			pointColor.SetAttribute("assign", assignPointColor.ToString());
+			pointColor.InnerText = pointColorName;
+			config.AppendChild(pointColor);
+			
 			// Add point scalar.
 			XmlElement pointScalar = config.OwnerDocument.CreateElement("pointAttribute");
 			pointScalar.SetAttribute("assign", assignPointScalar.ToString());
@@ -187,6 +199,14 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 						assignCellColor = Boolean.Parse(element.GetAttribute("assign"));
 						// Trim drops the whitespace that indented XML puts around the text.
 						cellColorName = element.InnerText.Trim();
+						break;
+					case "cellScalarAttribute":
+						assignCellScalar = Boolean.Parse(element.GetAttribute("assign"));
+						cellScalarName = element.InnerText.Trim();
+						break;
+					case "pointColorAttribute":
+						assignPointColor = Boolean.Parse(element.GetAttribute("assign"));
+						pointColorName = element.InnerText.Trim();
 						break;
 					case "pointAttribute":
 						assignPointScalar = Boolean.Parse(element.GetAttribute("assign"));

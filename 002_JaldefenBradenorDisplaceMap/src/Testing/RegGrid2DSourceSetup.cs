@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -40,8 +41,10 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 			
 			this.parentModule = parentModule;
 			
-			// NumericUpDown throws when Value lies outside 0..20, so a size above 20 or below 0
-			// read from config makes this constructor fail.
+			// NumericUpDown throws when Value lies above Maximum, so a size above 20 read from config
+			// raises the maximum to it.
+			numUpDnWidth.Maximum = Math.Max(numUpDnWidth.Maximum, parentModule.Width);
+			numUpDnHeight.Maximum = Math.Max(numUpDnHeight.Maximum, parentModule.Height);
 			numUpDnWidth.Value = parentModule.Width;
 			numUpDnHeight.Value = parentModule.Height;
 			

@@ -81,11 +81,10 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 
 		public override Module DeepCopy()
 		{
-			// DeepCopy copies the colour and scalar settings but not makeMeshPlanar, so a copy
-			// starts with the flattening flag its constructor sets.
 			TriMeshAttrAdder temp = (TriMeshAttrAdder)(base.DeepCopy());
 			temp.SetPointColorName(pointColorName, assignPointColor);
 			temp.SetPointScalarName(pointScalarName, assignPointScalar);
+			temp.MakePlanar = makeMeshPlanar;
 			return temp;
 		}
 
