@@ -77,7 +77,8 @@ namespace Jaldefen.Mve.Numerics
 		//-------------------------------------
 		public override bool OnOkClick()
 		{
-            // Text that is not a number is rejected before anything in the module changes.
+            // The text is parsed even in random mode, using the same number format as the module's
+            // XML config; text that is not a number is rejected before anything in the module changes.
             double number;
             if (!Double.TryParse(textBox1.Text, NumberStyles.Float | NumberStyles.AllowThousands, Globals.nfi, out number))
                 return false;
@@ -87,8 +88,6 @@ namespace Jaldefen.Mve.Numerics
             else
                 scalarSource.random = null;
 
-            // The text is parsed even in random mode, using the same number format as the module's
-            // XML config.
             scalarSource.number = number;
 
             return true;
