@@ -32,11 +32,11 @@ namespace Jaldefen.Mve.Numerics
 			string valueString = xmlTextReader.ReadString().Trim();
 			// The text must hold at least three numbers separated by single spaces; a missing one
 			// makes the index access throw, and tokens past the third are ignored.
-			string[] xysplit = valueString.Split(' ');
+			string[] xyzsplit = valueString.Split(' ');
 
-			this.X = Double.Parse(xysplit[0], nfi);
-            this.Y = Double.Parse(xysplit[1], nfi);
-            this.Z = Double.Parse(xysplit[2], nfi);
+			this.X = Double.Parse(xyzsplit[0], nfi);
+            this.Y = Double.Parse(xyzsplit[1], nfi);
+            this.Z = Double.Parse(xyzsplit[2], nfi);
 		}
 
 		//-------------------------------------

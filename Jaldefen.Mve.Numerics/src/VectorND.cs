@@ -101,9 +101,9 @@ namespace Jaldefen.Mve.Numerics
 		public override IDataObject DeepCopy()
 		{
 			// Copying the array keeps the copy independent of this vector.
-			double[] ss = new double[values.Length];
-			values.CopyTo(ss,0);
-			return new VectorND(ss);
+			double[] copy = new double[values.Length];
+			values.CopyTo(copy,0);
+			return new VectorND(copy);
 		}
 
 		//-------------------------------------
@@ -117,7 +117,7 @@ namespace Jaldefen.Mve.Numerics
 		{
 			double sum = 0;
 			foreach(double vd in values)
-				sum += Math.Pow((double) vd, 2);
+				sum += Math.Pow(vd, 2);
 			return Math.Sqrt(sum);
 		}
 

@@ -105,8 +105,7 @@ namespace Jaldefen.Mve.Numerics
 		/// <param name="e"></param>
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			Graphics g = e.Graphics;
-			RenderVector(g);
+			RenderVector(e.Graphics);
 			base.OnPaint(e);
 		}
 
