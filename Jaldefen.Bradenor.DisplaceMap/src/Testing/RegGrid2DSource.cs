@@ -20,7 +20,7 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 		// Attributes to assign.
 		private bool assignCellColor, assignCellScalar, assignPointColor, assignPointScalar;
 		
-		// Attributes to assign.
+		// Names of the attributes.
 		private string cellColorName, cellScalarName, pointColorName, pointScalarName;
 		
 		// Random array generator.

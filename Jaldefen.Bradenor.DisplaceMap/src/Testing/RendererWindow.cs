@@ -94,7 +94,7 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 			distance = -2.5f;
 			
 			// Initialize rotation matrix.
-			rotationMatrix = Microsoft.DirectX.Matrix.Identity;
+			rotationMatrix = Matrix.Identity;
 			
 			// Create presentation parameters.
 			PresentParameters presentParams = new PresentParameters();

@@ -81,11 +81,11 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 
 		public override Module DeepCopy()
 		{
-			TriMeshAttrAdder temp = (TriMeshAttrAdder)(base.DeepCopy());
-			temp.SetPointColorName(pointColorName, assignPointColor);
-			temp.SetPointScalarName(pointScalarName, assignPointScalar);
-			temp.MakePlanar = makeMeshPlanar;
-			return temp;
+			TriMeshAttrAdder copy = (TriMeshAttrAdder)(base.DeepCopy());
+			copy.SetPointColorName(pointColorName, assignPointColor);
+			copy.SetPointScalarName(pointScalarName, assignPointScalar);
+			copy.MakePlanar = makeMeshPlanar;
+			return copy;
 		}
 
 		public override void WriteConfig(XmlElement config)
@@ -150,7 +150,7 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 			// get the input mesh
 			TriangleMesh inMesh = (TriangleMesh)(GetInput("Input"));
 			TriangleMesh outMesh = new TriangleMesh();
-			string cellTypeName = typeof(Mve.Visualization.Triangle).Name;
+			string cellTypeName = typeof(Triangle).Name;
 
 			// copy mesh topology
 			outMesh.Points = inMesh.Points;
@@ -170,8 +170,8 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 				UniformDataArray points2D = new UniformDataArray(typeof(Point2D), inMesh.Points.Count);
 				for(int i = 0; i < points2D.Count; i++)
 				{
-					Point3D temp = (Point3D)(inMesh.Points[i]);
-					points2D[i] = new Point2D(temp.X, temp.Y);
+					Point3D point = (Point3D)(inMesh.Points[i]);
+					points2D[i] = new Point2D(point.X, point.Y);
 				}
 				outMesh.Points = points2D;
 			}

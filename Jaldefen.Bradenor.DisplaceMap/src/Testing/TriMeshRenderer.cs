@@ -18,7 +18,7 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 	[PortInfo("InputMesh", "Triangle mesh to render.")]
 	public partial class TriMeshRenderer : Module
 	{
-		private Microsoft.DirectX.Direct3D.CustomVertex.PositionColored[] vertices;
+		private CustomVertex.PositionColored[] vertices;
 		private int[] indices;
 		private string colorAttrName;
 
@@ -56,7 +56,7 @@ namespace Jaldefen.Bradenor.DisplaceMap.Testing
 			TriangleMesh mesh = (TriangleMesh)(GetInput("InputMesh"));
 			// convert points to D3D vertices
 			// convert triangles to ,,pointers to the vertex list''
-			vertices = new Microsoft.DirectX.Direct3D.CustomVertex.PositionColored[mesh.Points.Count];
+			vertices = new CustomVertex.PositionColored[mesh.Points.Count];
 			// Three indices per triangle, each an index into vertices.
 			indices = new int[3 * mesh.GetNTriangles()];
 
